@@ -1,0 +1,9 @@
+/// <summary>
+/// The items the race HUD can show: the power-ups of the level info panel.
+/// </summary>
+public enum ItemID
+{
+    FastKart,
+    Shield,
+    Magnet
+}
