@@ -346,7 +346,7 @@ public class GameTests
         Assert.Null(Host.Find("Level Complete"));
         Assert.True(Data.GetLevelComplete("Level 1"));
         Assert.True(Data.GetLevelLock("Level 2"));
-        Assert.False(Data.levelCoins.GetInt("Level 1") > 0);
+        Assert.Equal(0, Data.levelCoins.GetInt("Level 1"));
     }
 
     [Fact]
