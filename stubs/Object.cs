@@ -71,6 +71,11 @@ namespace UnityEngine
             Host.roots.Add(this);
         }
 
+        /// <summary>
+        /// The list this object stands in: its parent's children, or the scene's roots.
+        /// </summary>
+        internal List<GameObject> siblings { get { return parent is null ? Host.roots : parent.children; } }
+
         public bool activeSelf { get { return active; } }
 
         public bool activeInHierarchy { get { return active && (parent is null || parent.activeInHierarchy); } }
@@ -140,9 +145,9 @@ namespace UnityEngine
 
         internal void SetParent(GameObject newParent)
         {
-            (parent is null ? Host.roots : parent.children).Remove(this);
+            siblings.Remove(this);
             parent = newParent;
-            (parent is null ? Host.roots : parent.children).Add(this);
+            siblings.Add(this);
         }
     }
 
@@ -181,7 +186,7 @@ namespace UnityEngine
 
         public int GetSiblingIndex()
         {
-            return (gameObject.parent is null ? Host.roots : gameObject.parent.children).IndexOf(gameObject);
+            return gameObject.siblings.IndexOf(gameObject);
         }
 
         public void SetParent(Transform parent) { gameObject.SetParent(parent is null ? null : parent.gameObject); }
