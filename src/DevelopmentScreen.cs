@@ -66,6 +66,9 @@ public class DevelopmentScreen : MonoBehaviour
 
     private void OnEnable()
     {
+        // A copy that Awake destroyed is still enabled once; it takes no part.
+        if (instance != this)
+            return;
         title.text = Data.developmentAccountUser.GetString();
         account.onLogout += LogoutFromPortal;
         logout.onUp += Logout;

@@ -61,13 +61,13 @@ public class LevelSelectCamera : MonoBehaviour
             directionBackward + Vector3.right * limit.right
         );
 
-        Vector3 directionLeft = initPosition + Vector3.left * limit.left;
+        Vector3 directionLeft = initPosition + Vector3.right * limit.left;
         Gizmos.DrawLine(
             directionLeft + Vector3.forward * limit.forward,
             directionLeft + Vector3.back * -limit.backward
         );
 
-        Vector3 directionright = initPosition + Vector3.left * limit.right;
+        Vector3 directionright = initPosition + Vector3.right * limit.right;
         Gizmos.DrawLine(
             directionright + Vector3.forward * limit.forward,
             directionright + Vector3.back * -limit.backward
@@ -94,9 +94,9 @@ public class LevelSelectCamera : MonoBehaviour
     void FocusNode(LevelNode node)
     {
         Vector3 nodePosition = node.transform.position;
-        // Only x and z follow the node. Height stays the same, and offset is added to frame the
+        // Only x and z follow the node. Height stays as at Start, and offset is added to frame the
         // node.
-        Vector3 focusPosition = new Vector3(nodePosition.x, transform.position.y, nodePosition.z) + offset;
+        Vector3 focusPosition = new Vector3(nodePosition.x, initPosition.y, nodePosition.z) + offset;
 
         // MoveTowards lands exactly on the target, so the zero check below does end the glide.
         // Here sensitivity is in world units per second.

@@ -38,9 +38,10 @@ public class WorldLimit : MonoBehaviour
             // test depends on that.
             if ((nodeInPlane - kart.position).sqrMagnitude == 0.0f)
             {
-                circuitKart.Remove(kart);
+                circuitKart.RemoveAt(i);
                 time.RemoveAt(i);
                 node.RemoveAt(i);
+                i--;
                 UseGravity(kart.GetComponentInParent<Rigidbody>());
             }
         }

@@ -227,6 +227,8 @@ public class GameTests
         Host.Tap("Node (1)");
         Host.Tap("Play");
         Host.Run(3.1f);
+        // A second copy, as a scene holding one would bring, goes and leaves the first working.
+        UnityEngine.Object.Instantiate(Host.Find("Developer Console"));
         DriveToFinish();
         Assert.Equal("Level Played: Level 1\nLevel unlocked: Level 2\nCoins 3/3\n", Text("Console"));
         Host.Tap("Red");
