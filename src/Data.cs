@@ -29,7 +29,7 @@ public static class Data
     /// SetControlSensitivityY stores the value as given. The min and max bounds are not applied
     /// here.
     /// </summary>
-    public static readonly float defaulCtrlSensitivityY = 5f;
+    public static readonly float defaultCtrlSensitivityY = 5f;
 
     public static readonly float minCtrlSensitivityY = 1f;
 
@@ -44,7 +44,7 @@ public static class Data
 
     public static void SetDefaultCtrlSensitivityY()
     {
-        SetControlSensitivityY(defaulCtrlSensitivityY);
+        SetControlSensitivityY(defaultCtrlSensitivityY);
     }
 
     public static void SetControlSensitivityY(float value)
@@ -64,7 +64,7 @@ public static class Data
 
     #region Control Sensitivity X
 
-    public static readonly float defaulCtrlSensitivityX = 10f;
+    public static readonly float defaultCtrlSensitivityX = 10f;
 
     public static readonly float minCtrlSensitivityX = 1f;
 
@@ -79,7 +79,7 @@ public static class Data
 
     public static void SetDefaultCtrlSensitivityX()
     {
-        SetControlSensitivityX(defaulCtrlSensitivityX);
+        SetControlSensitivityX(defaultCtrlSensitivityX);
     }
 
     public static void SetControlSensitivityX(float value)

@@ -34,7 +34,7 @@ public class LevelNodeManager : MonoBehaviour
         levelNode = GameObject.FindObjectsOfType<LevelNode>();
         // Sibling index is relative to each parent, so this order is only meaningful when all
         // nodes share one parent.
-        Array.Sort(levelNode, (LevelNode left, LevelNode righ) => left.transform.GetSiblingIndex().CompareTo(righ.transform.GetSiblingIndex()));
+        Array.Sort(levelNode, (LevelNode left, LevelNode right) => left.transform.GetSiblingIndex().CompareTo(right.transform.GetSiblingIndex()));
     }
 
     /// <summary>

@@ -67,10 +67,10 @@ public class LevelSelectCamera : MonoBehaviour
             directionLeft + Vector3.back * -limit.backward
         );
 
-        Vector3 directionright = initPosition + Vector3.right * limit.right;
+        Vector3 directionRight = initPosition + Vector3.right * limit.right;
         Gizmos.DrawLine(
-            directionright + Vector3.forward * limit.forward,
-            directionright + Vector3.back * -limit.backward
+            directionRight + Vector3.forward * limit.forward,
+            directionRight + Vector3.back * -limit.backward
         );
     }
 

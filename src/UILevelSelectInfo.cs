@@ -149,8 +149,8 @@ public class UILevelSelectInfo : MonoBehaviour
         // Locked levels never load. The button still receives presses but does nothing.
         if (isLock) return;
 
-        var sceneManager = PersistentFinder.Get<UILoadingScreen>();
-        sceneManager.LoadScene(level);
+        UILoadingScreen loadingScreen = PersistentFinder.Get<UILoadingScreen>();
+        loadingScreen.LoadScene(level);
     }
 
     /// <summary>

@@ -52,15 +52,15 @@ public class UIResultScreen : MonoBehaviour
         // Power-ups are cleared after every race, whatever the result.
         UnsetPowerups();
         string currentScene = sceneManager.Active.name;
-        KartPlayer testString = PersistentFinder.Get<KartPlayer>();
-        CircuitKart kart = testString.GetComponent<CircuitKart>();
+        KartPlayer player = PersistentFinder.Get<KartPlayer>();
+        CircuitKart kart = player.GetComponent<CircuitKart>();
         firstPlace = 1 == kart.place;
         SetMenuButton();
         SetPlacePanel();
         // Completion is recorded for any place. Unlocking and coins happen only for first place.
         SetLevel(currentScene, kart);
         if (firstPlace)
-            SetCoins(currentScene, testString);
+            SetCoins(currentScene, player);
         place.text = string.Format("#{0}", kart.place);
         timeLabel.text = string.Format("Your time - {0}", kart.clock);
         // Must run before the best-time label is written, since it sets bestClock.
@@ -145,10 +145,10 @@ public class UIResultScreen : MonoBehaviour
 
     private void SetBestKeyExists(string level, CircuitKart kart)
     {
-        float testFloat = Data.GetBestCircuitTime(level);
-        bestClock = new Clock(testFloat);
+        float bestTime = Data.GetBestCircuitTime(level);
+        bestClock = new Clock(bestTime);
         // A tie or a slower time keeps the stored best. Only a strictly faster time is saved.
-        if (kart.clock.time >= testFloat)
+        if (kart.clock.time >= bestTime)
         {
             bestTimeLabel.color = normalColor;
             return;
