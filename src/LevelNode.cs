@@ -55,7 +55,7 @@ public class LevelNode : MonoBehaviour
 
         // With unlockOverride set, the level is open regardless of storage, and nothing is
         // written. Otherwise the stored flag is used.
-        isLock = unlockOverride ? !unlockOverride : Data.GetLevelLock(LevelName);
+        isLock = !unlockOverride && Data.GetLevelLock(LevelName);
         complete = Data.GetLevelComplete(LevelName);
 
         LevelNodeManager levelNodeManager = Finder.Get<LevelNodeManager>();

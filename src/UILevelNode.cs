@@ -31,7 +31,7 @@ public class UILevelNode : MonoBehaviour
 
         // Example: 3 stars with 15 of 30 coins gives 0.5 * 3 = 1.5, truncated to 1 full star.
         // Collecting every coin fills all stars.
-        float levelCoinsPercent = ((float)levelCoins / (float)level.coins);
+        float levelCoinsPercent = (float)levelCoins / level.coins;
 
         int starIndex = (int)(star.Length * levelCoinsPercent);
 

@@ -51,9 +51,7 @@ public class UILevelSelect : UI
             active.SetDefaultBool();
         }
 
-        bool flag = active.GetBool();
-
-        if (!flag) return;
+        if (!active.GetBool()) return;
 
         DataProperty name = Data.levelSelectInfoName;
 

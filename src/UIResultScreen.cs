@@ -87,10 +87,8 @@ public class UIResultScreen : MonoBehaviour
         if (!firstPlace)
             return;
 
-        DataProperty levelSelectInfoActive = Data.levelSelectInfoActive;
-        levelSelectInfoActive.SetBool(true);
-        DataProperty levelSelectInfoLevelName = Data.levelSelectInfoName;
-        levelSelectInfoLevelName.SetString(nextLevel);
+        Data.levelSelectInfoActive.SetBool(true);
+        Data.levelSelectInfoName.SetString(nextLevel);
     }
 
     private void SetLevel(string level, CircuitKart kart)

@@ -77,12 +77,10 @@ public class UISettingsMenu : MonoBehaviour
 
     private void Initialize()
     {
-        bool haveControlsSensX = Data.ExistsControlSensitivityX();
-        if (!haveControlsSensX)
+        if (!Data.ExistsControlSensitivityX())
             Data.SetDefaultCtrlSensitivityX();
 
-        bool haveControlsSensY = Data.ExistsControlSensitivityY();
-        if (!haveControlsSensY)
+        if (!Data.ExistsControlSensitivityY())
             Data.SetDefaultCtrlSensitivityY();
 
         if (!Data.ExistsGameplayCtrlTouch())
@@ -149,10 +147,7 @@ public class UISettingsMenu : MonoBehaviour
         if (!kartPlayer)
             return;
 
-        KartControls kartControls = kartPlayer;
-
-        if (kartControls)
-            kartControls.InitializeControls();
+        kartPlayer.InitializeControls();
     }
 
     private void UpdateSensitivity()
@@ -166,8 +161,7 @@ public class UISettingsMenu : MonoBehaviour
         if (!uicontrol || !uicontrol.gameObject.activeSelf)
             return;
 
-        if (uicontrol)
-            uicontrol.Initialize();
+        uicontrol.Initialize();
     }
 
     /// <summary>
